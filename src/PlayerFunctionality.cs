@@ -11,6 +11,7 @@ public class PlayerFunctionality : MonoBehaviour
 	public Texture2D targetingTexture;							// The default graphic where the player's point of interaction is shown
 	[HideInInspector]
 	public bool hidingText;										// Is the text on-screen at the moment?
+	private string inv;											// The inventory's names, shown while hidingText
 	public GameObject flashlight;								// The flashlight GameObject
 	private bool flashlightEnabled;								// Is the flashlight already on?
 	private bool canToggleLight = true;							// Has the key been released since the last toggle?
@@ -34,7 +35,7 @@ public class PlayerFunctionality : MonoBehaviour
 				items.Add(inventory[i].name.ToString());
 			}
 			
-			string inv = string.Join(", ", items.ToArray());
+			inv = string.Join(", ", items.ToArray());
 			
 			HideInfoText();
 		}
@@ -95,6 +96,11 @@ public class PlayerFunctionality : MonoBehaviour
 		// Draws a 10×10 px crosshair centred on the screen; at 1920×1080 it is drawn at (955,
 		// 535).
 		GUI.DrawTexture(new Rect(Screen.width / 2 - 5, Screen.height / 2 - 5, 10, 10), targetingTexture);
+		
+		if(hidingText)
+		{
+			GUI.Label(new Rect(10, 10, 500, 20), inv);
+		}
 	}
 	
 	public void HideInfoText()

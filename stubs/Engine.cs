@@ -45,8 +45,7 @@ namespace UnityEngine
 					b.Send("Start");
 			}
 			Triggers();
-			foreach(MonoBehaviour b in Behaviours().Where(started.Contains))
-				b.Send("Update");
+			Send("Update");
 			foreach(var w in waiting.ToArray())
 			{
 				if(w.frame <= frame)
@@ -56,12 +55,16 @@ namespace UnityEngine
 						w.owner.Step(w.routine);
 				}
 			}
-			foreach(MonoBehaviour b in Behaviours().Where(started.Contains))
-				b.Send("LateUpdate");
+			Send("LateUpdate");
 			draws.Clear();
 			GUI.color = Color.white;
+			Send("OnGUI");
+		}
+
+		static void Send(string message)
+		{
 			foreach(MonoBehaviour b in Behaviours().Where(started.Contains))
-				b.Send("OnGUI");
+				b.Send(message);
 		}
 
 		static List<MonoBehaviour> Behaviours()

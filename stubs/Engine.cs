@@ -69,12 +69,17 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> Behaviours()
 		{
-			return scene.Where(g => g.live).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
+			return Live<MonoBehaviour>().Where(b => b.enabled).ToList();
 		}
 
 		internal static List<Collider> Colliders()
 		{
-			return scene.Where(g => g.live).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+			return Live<Collider>().Where(c => c.enabled).ToList();
+		}
+
+		static IEnumerable<T> Live<T>()
+		{
+			return scene.Where(g => g.live).SelectMany(g => g.components.OfType<T>());
 		}
 
 		static void Triggers()
@@ -106,7 +111,7 @@ namespace UnityEngine
 			GameObject go = obj as GameObject;
 			if(go == null)
 				return;
-			foreach(GameObject child in Engine.scene.Where(g => g.transform.parent == go.transform).ToList())
+			foreach(GameObject child in go.children.ToList())
 				Destroy(child);
 			go.destroyed = true;
 			Engine.scene.Remove(go);
@@ -148,6 +153,11 @@ namespace UnityEngine
 		internal bool live
 		{
 			get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.live); }
+		}
+
+		internal IEnumerable<GameObject> children
+		{
+			get { return Engine.scene.Where(g => g.transform.parent == transform); }
 		}
 
 		public GameObject gameObject { get { return this; } }
@@ -193,7 +203,7 @@ namespace UnityEngine
 
 		public T[] GetComponentsInChildren<T>() where T : Component
 		{
-			return components.OfType<T>().Concat(Engine.scene.Where(g => g.transform.parent == transform).SelectMany(g => g.GetComponentsInChildren<T>())).ToArray();
+			return components.OfType<T>().Concat(children.SelectMany(g => g.GetComponentsInChildren<T>())).ToArray();
 		}
 
 		public static GameObject Find(string name)

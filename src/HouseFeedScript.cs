@@ -6,6 +6,7 @@ public class HouseFeedScript : MonoBehaviour {
 	public GameObject imageGameObjectToShow;
 	
 	bool inTrigger;
+	bool feedStarted;
 	
 	public GameObject audioToPlay;
 	public GameObject animationToPlay;
@@ -22,8 +23,9 @@ public class HouseFeedScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (!canActivate && Input.GetButtonDown("Interact")) {
+		if (!canActivate && Input.GetButtonDown("Interact") && feedStarted == false) {
 			imageGameObjectToShow.renderer.enabled = false;
+			feedStarted = true;
 			
 			audioToPlay.GetComponent<AudioSource>().audio.Play();
 			gameFeed.renderer.enabled = false;

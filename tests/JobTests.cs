@@ -316,6 +316,8 @@ public class JobTests : Scene
 		Assert.False(feed.imageGameObjectToShow.renderer.enabled || feed.gameFeed.renderer.enabled);
 		Assert.True(feed.audioToPlay.audio.isPlaying && feed.staticFeed.renderer.enabled && feed.staticFeed.light.enabled);
 		feed.audioToPlay.audio.Stop();
+		Press("Interact");
+		Assert.False(feed.audioToPlay.audio.isPlaying);
 		Run(4.1f);
 		Assert.False(feed.staticFeed.renderer.enabled || feed.staticFeed.light.enabled);
 		Assert.True(feed.houseFeed.renderer.enabled && feed.animationToPlay.animation.isPlaying);

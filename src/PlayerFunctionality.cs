@@ -32,7 +32,7 @@ public class PlayerFunctionality : MonoBehaviour
 			
 			for(int i = 0; i < inventory.Count; i++)
 			{
-				items.Add(inventory[i].name.ToString());
+				items.Add(inventory[i].name);
 			}
 			
 			inv = string.Join(", ", items.ToArray());
